@@ -255,6 +255,22 @@ namespace eCDFCompta
         this.cmbLangueDocument.SelectedIndex = iIndex;
       }
 
+      // The year list too must be stored before the category is selected below, so that the type
+      // handler filters it by the preselected type.
+      // ngExerciceSelection is -1 when there is no year list. It is 0 when the list is filled but
+      // no year is applied yet, and otherwise it holds the year whose periods are loaded.
+      this.ngExerciceSelection = -1;
+
+      if (MyAccessParams.ExerciceList != null)
+      {
+        foreach (int iItem in MyAccessParams.ExerciceList)
+        {
+          this.cmbExercice.Items.Add(iItem);
+        }
+        this.ngExerciceSelection = 0;
+      }
+      this.MyExerciceList = MyAccessParams.ExerciceList;
+
       // The document-type list must be stored before the category is selected below. The category
       // handler filters this list.
       this.MyTypeDocumentList = MyAccessParams.TypeDocumentList;
@@ -286,20 +302,6 @@ namespace eCDFCompta
           this.cmbCategorieDocument_SelectedIndexChanged(null, null);
         }
       }
-
-      // ngExerciceSelection is -1 when there is no year list. It is 0 when the list is filled but
-      // no year is applied yet, and otherwise it holds the year whose periods are loaded.
-      this.ngExerciceSelection = -1;
-
-      if (MyAccessParams.ExerciceList != null)
-      {
-        foreach (int iItem in MyAccessParams.ExerciceList)
-        {
-          this.cmbExercice.Items.Add(iItem);
-        }
-        this.ngExerciceSelection = 0;
-      }
-      this.MyExerciceList = MyAccessParams.ExerciceList;
 
       this.cmbDateDebut.Items.Clear();
       this.cmbDateFinal.Items.Clear();
