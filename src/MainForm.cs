@@ -587,6 +587,8 @@ namespace eCDFCompta
 
     private void TheFileWorkerForTVA_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
     {
+      // The category 1 handler already serves any category.
+      this.TheFileWorkerForCAN_RunWorkerCompleted(sender, e);
     }
 
     #endregion
@@ -1193,6 +1195,81 @@ namespace eCDFCompta
                               string.Format("{0:HHmmss}", System.DateTime.Now) +
                               string.Format("{0:00}", this.ngFilesCompteur);
 
+      // Both categories export the periods chosen here.
+      myDateDebItem = null;
+      if (cmbDateDebut.SelectedIndex >= 0)
+      {
+        try
+        {
+          myDateDebItem = (CAccessPeriodeItem)(cmbDateDebut.Items[cmbDateDebut.SelectedIndex]);
+        }
+        catch
+        {
+          myDateDebItem = null;
+        }
+      }
+
+      if (myDateDebItem == null)
+      {
+        MessageBox.Show(this, 
+                        this.eCDFMainFormResources.GetString("MsgDateDebut"),
+                        "eCDFCompta",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
+
+      myDateFinItem = null;
+      if (cmbDateFinal.SelectedIndex >= 0)
+      {
+        try
+        {
+          myDateFinItem = (CAccessPeriodeItem)(cmbDateFinal.Items[cmbDateFinal.SelectedIndex]);
+        }
+        catch
+        {
+          myDateFinItem = null;
+        }
+      }
+
+      if (myDateFinItem == null)
+      {
+        MessageBox.Show(this, 
+                        this.eCDFMainFormResources.GetString("MsgDateFinal"),
+                        "eCDFCompta",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
+
+      // The end period must not come before the start period.
+      if (myDateFinItem.DateValeur < myDateDebItem.DateValeur)
+      {
+        MessageBox.Show(this, 
+                        this.eCDFMainFormResources.GetString("MsgCompDatesDF1"),
+                        "eCDFCompta",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
+
+      // Periods must start on or after 1 January 2011 and end on or after 31 December 2011.
+      // This matches the earliest year in the database mapping.
+      if (myDateDebItem.DateValeur < new DateTime(2011, 1, 1))
+      {
+        MessageBox.Show(this, 
+                        this.eCDFMainFormResources.GetString("MsgCompDatesDF2"),
+                        "eCDFCompta",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
+
+      if (myDateFinItem.DateValeur < new DateTime(2011, 12, 31))
+      {
+        MessageBox.Show(this, 
+                        this.eCDFMainFormResources.GetString("MsgCompDatesDF3"),
+                        "eCDFCompta",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+        return;
+      }
+
       switch (myCatDocItem.ID)
       {
         case 1:
@@ -1277,80 +1354,6 @@ namespace eCDFCompta
           {
             MessageBox.Show(this, 
                             this.eCDFMainFormResources.GetString("MsgMDbNotFound"),
-                            "eCDFCompta",
-                            MessageBoxButtons.OK, MessageBoxIcon.Information);
-            return;
-          }
-
-          myDateDebItem = null;
-          if (cmbDateDebut.SelectedIndex >= 0)
-          {
-            try
-            {
-              myDateDebItem = (CAccessPeriodeItem)(cmbDateDebut.Items[cmbDateDebut.SelectedIndex]);
-            }
-            catch
-            {
-              myDateDebItem = null;
-            }
-          }
-
-          if (myDateDebItem == null)
-          {
-            MessageBox.Show(this, 
-                            this.eCDFMainFormResources.GetString("MsgDateDebut"),
-                            "eCDFCompta",
-                            MessageBoxButtons.OK, MessageBoxIcon.Information);
-            return;
-          }
-
-          myDateFinItem = null;
-          if (cmbDateFinal.SelectedIndex >= 0)
-          {
-            try
-            {
-              myDateFinItem = (CAccessPeriodeItem)(cmbDateFinal.Items[cmbDateFinal.SelectedIndex]);
-            }
-            catch
-            {
-              myDateFinItem = null;
-            }
-          }
-
-          if (myDateFinItem == null)
-          {
-            MessageBox.Show(this, 
-                            this.eCDFMainFormResources.GetString("MsgDateFinal"),
-                            "eCDFCompta",
-                            MessageBoxButtons.OK, MessageBoxIcon.Information);
-            return;
-          }
-
-          // The end period must not come before the start period.
-          if (myDateFinItem.DateValeur < myDateDebItem.DateValeur)
-          {
-            MessageBox.Show(this, 
-                            this.eCDFMainFormResources.GetString("MsgCompDatesDF1"),
-                            "eCDFCompta",
-                            MessageBoxButtons.OK, MessageBoxIcon.Information);
-            return;
-          }
-
-          // Periods must start on or after 1 January 2011 and end on or after 31 December 2011.
-          // This matches the earliest year in the database mapping.
-          if (myDateDebItem.DateValeur < new DateTime(2011, 1, 1))
-          {
-            MessageBox.Show(this, 
-                            this.eCDFMainFormResources.GetString("MsgCompDatesDF2"),
-                            "eCDFCompta",
-                            MessageBoxButtons.OK, MessageBoxIcon.Information);
-            return;
-          }
-
-          if (myDateFinItem.DateValeur < new DateTime(2011, 12, 31))
-          {
-            MessageBox.Show(this, 
-                            this.eCDFMainFormResources.GetString("MsgCompDatesDF3"),
                             "eCDFCompta",
                             MessageBoxButtons.OK, MessageBoxIcon.Information);
             return;
@@ -1499,6 +1502,8 @@ namespace eCDFCompta
             ActivateButtonsCDF(false);
             btnErreurs.Enabled = false;
             lblTempsMis.Text = "";
+
+            sgTypeDocDisplay = " --> [Option = " + myTypeDocItem.Description + "]";
 
             dtDerniereDateEnreg = DateTime.Now;
             lblResultat.Text = this.eCDFMainFormResources.GetString("MsgTraitCours") + "...";

@@ -89,6 +89,7 @@ namespace eCDFCompta.Tests
 
     [Theory]
     [InlineData(1, "TheFileWorkerForCAN")]
+    [InlineData(2, "TheFileWorkerForTVA")]
     public void AnnulerEndsTheRunWithNoFileAndClosingIsRefused(int _idcategorie, String _worker)
     {
       using (CDossier myDossier = new CDossier())
