@@ -24,6 +24,7 @@ namespace eCDFCompta
       dgvHistorique.ReadOnly = true;
       dgvHistorique.AllowUserToAddRows = false;
       dgvHistorique.RowHeadersVisible = false;
+      dgvHistorique.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells;
       foreach (String sColonne in myResources.GetString("ColonnesHistorique").Split('|'))
         dgvHistorique.Columns.Add(sColonne, sColonne);
 
