@@ -490,14 +490,14 @@ namespace eCDFCompta
           bool bExportProfitPerte = this.cbProfitPerte.Checked;
           bool bExportPlanCptable = this.cbPlanComptable.Checked;
 
-          int iExemple = 0;
+          int iIDTypeDocument = 0;
           try
           {
-            iExemple = ((CTypeDocumentItem)(cmbTypeDocument.Items[cmbTypeDocument.SelectedIndex])).ID;
+            iIDTypeDocument = ((CTypeDocumentItem)(cmbTypeDocument.Items[cmbTypeDocument.SelectedIndex])).ID;
           }
           catch
           {
-            iExemple = 1;
+            iIDTypeDocument = 1;
           }
           int iYearExec = 0;
           try
@@ -529,11 +529,11 @@ namespace eCDFCompta
           DateTime myDateFinProv;
           try
           {
-            myDateDeb = (CAccessPeriodeItem)(this.cmbDateFinal.Items[this.cmbDateFinal.SelectedIndex]);
-            myDateFinProv = myDateDeb.DateValeur;
+            CAccessPeriodeItem myDateFin = (CAccessPeriodeItem)(this.cmbDateFinal.Items[this.cmbDateFinal.SelectedIndex]);
+            myDateFinProv = myDateFin.DateValeur;
 
             if (iYearExec == 0)
-              iYearExec = myDateDeb.Annee;
+              iYearExec = myDateFin.Annee;
           }
           catch
           {
@@ -550,7 +550,7 @@ namespace eCDFCompta
           CValidHistorique MyValHisto = new CValidHistorique();
           MyValHisto.AddInHistory(sgFileHistoMDB, 
                                   this.sgCodeDossier, sNomSociete,
-                                  iExemple, iYearExec, sPeriode,
+                                  iIDTypeDocument, iYearExec, sPeriode,
                                   this.sgGenXMLFilenameDest,
                                   bExportBilan, bExportProfitPerte, bExportPlanCptable,
                                   this.MyErrorsList);
