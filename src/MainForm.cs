@@ -329,17 +329,14 @@ namespace eCDFCompta
       string sReturn = "";
       string sMsg = "";
 
-      DateTime dtTMP = DateTime.Now;
-
       // Sous la forme de la classe TimeSpan (Structure)
-      TimeSpan ts = dtTMP.Subtract(this.dtDerniereDateEnreg);
       // Duration() makes the span positive, so a clock change during the run still gives a
       // positive time.
-      TimeSpan ts2 = ts.Duration();
+      TimeSpan ts = DateTime.Now.Subtract(this.dtDerniereDateEnreg).Duration();
 
-      int myHR = ts2.Hours;
-      int myMN = ts2.Minutes;
-      int mySC = ts2.Seconds;
+      int myHR = ts.Hours;
+      int myMN = ts.Minutes;
+      int mySC = ts.Seconds;
 
       sMsg = this.eCDFMainFormResources.GetString("MsgTempsMis");
 
@@ -865,25 +862,21 @@ namespace eCDFCompta
       String sReturn = "";
 
       // enlever les espaces avants/après ...
-      string sTmp1 = _value;
-      string sTmp2 = "";
-      foreach (char xChar in sTmp1)
-        sTmp2 += xChar.ToString().Trim();
-      sReturn = sTmp2;
+      foreach (char xChar in _value)
+        sReturn += xChar.ToString().Trim();
 
       // When _chartoremove is itself whitespace it was already removed above, so this second pass
       // is skipped.
       if (_chartoremove.ToString().Trim() != "")
       {
         // enlever les caractère indiqué ...
-        string sTmp3 = "";
-        sTmp1 = sTmp2;
-        foreach (char xChar in sTmp1)
+        string sSansCaractere = "";
+        foreach (char xChar in sReturn)
         {
           if (xChar != _chartoremove)
-            sTmp3 += xChar.ToString().Trim();
+            sSansCaractere += xChar.ToString().Trim();
         }
-        sReturn = sTmp3;
+        sReturn = sSansCaractere;
       }
 
       return sReturn;
@@ -897,9 +890,6 @@ namespace eCDFCompta
     private Boolean CheckInfosSociete(TypeDestinataire tdValue, String _nummat,
                                       ref String _numrcs, ref String _numtva)
     {
-      if (_numrcs == null) 
-        _numrcs = "";
-
       if (_nummat == "")
       {
         if (tdValue == TypeDestinataire.tdAgent)
